@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Facebookボタンに付いている.
+/// </summary>
+public class csFacebook : MonoBehaviour
+{
+}
