@@ -201,10 +201,10 @@ public class TapjoyIntegration
     static void HandleOnPlacementContentReady(TapjoyUnity.TJPlacement placement)
     {
         ShowMessage("HandleOnPlacementContentReady({0})", placement.GetName());
-        // This fires for every placement that becomes ready, including the quit placement
-        // prefetched on connect, yet it always shows the launch placement. It throws if the launch
-        // placement was never created.
-        placementAppLaunch.ShowContent();
+        // This fires for every placement that becomes ready; only the launch placement is shown at
+        // once, while the quit placement prefetched on connect waits for Quit.
+        if (placement == placementAppLaunch)
+            placementAppLaunch.ShowContent();
     }
 
     static void HandleOnPlacementContentShow(TapjoyUnity.TJPlacement placement)

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// One owned knight in the deploy box.
+/// </summary>
+public class csDeployTemplate : MonoBehaviour
+{
+	public int id;
+	public GameObject highlightGo;
+}
