@@ -21,20 +21,15 @@ public class csDeployBoxManager : MonoBehaviour
 	/// </summary>
 	void OnEnable()
 	{
-		int n = 0;
-		for( int id = 1 ; id <= csData.Inst.MaxChar ; ++id )
+		// Owned ids run from 1 with no gap, since a new knight takes the first free one.
+		for( int id = tmplts.Count + 1 ; csData.Inst.Owned( id ) ; ++id )
 		{
-			if( !csData.Inst.Owned( id ) ) continue;
-			if( n == tmplts.Count )
-			{
-				csDeployTemplate tmplt = new GameObject( "Deploy" ).AddComponent<csDeployTemplate>();
-				tmplt.transform.parent = transform;
-				tmplt.highlightGo = new GameObject( "Highlight" );
-				tmplt.highlightGo.transform.parent = tmplt.transform;
-				tmplt.highlightGo.SetActive( false );
-				tmplts.Add( tmplt );
-			}
-			tmplts[ n++ ].id = id;
+			csDeployTemplate tmplt = new GameObject( "Deploy" + id ).AddComponent<csDeployTemplate>();
+			tmplt.transform.parent = transform;
+			tmplt.highlightGo = new GameObject( "Highlight" );
+			tmplt.highlightGo.transform.parent = tmplt.transform;
+			tmplt.highlightGo.SetActive( false );
+			tmplts.Add( tmplt );
 		}
 		for( int i = 0 ; i < iconSprs.Length ; ++i )
 		{

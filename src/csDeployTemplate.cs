@@ -5,6 +5,5 @@ using UnityEngine;
 /// </summary>
 public class csDeployTemplate : MonoBehaviour
 {
-	public int id;
 	public GameObject highlightGo;
 }

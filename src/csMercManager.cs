@@ -74,7 +74,7 @@ public class csMercManager : MonoBehaviour
 	/// <summary>
 	/// Gold for the next level: 90 at level 1, then 10 more a level.
 	/// </summary>
-	public static int LevelUpCost( int level )
+	static int LevelUpCost( int level )
 	{
 		return 80 + level * 10;
 	}

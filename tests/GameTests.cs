@@ -63,6 +63,18 @@ public class Tutorial : SceneTest
 	}
 
 	[Fact]
+	public void ItemSelectedOutsideEquippingIsSoldForGold()
+	{
+		csItemManager.Inst.EquipmentBtn( new GameObject( "0" ) );
+		csLobbyManager.Inst.uiState = csLobbyManager.UISTATE.MERC;
+		csItemManager.Inst.Select( (csItemTemplate)Object.FindObjectOfType( typeof( csItemTemplate ) ) );
+		csItemManager.Inst.Sell();
+		Assert.Equal( 100, csData.Inst.Gold );
+		Assert.Equal( 0, csData.Inst.GetInt( csWords.ITEM + 0 ) );
+		Assert.False( csItemManager.Inst.ItemBox.activeSelf );
+	}
+
+	[Fact]
 	public void BackKeyClosesTheMercWindow()
 	{
 		csLobbyManager.Inst.MercBox.SetActive( true );
