@@ -110,7 +110,7 @@ public class TapjoyIntegration
 
     static void HandleOnOffersResponseFailure(string error)
     {
-        ShowMessage("HandleOnOffersResponseFailure:" + error);
+        ShowMessage("HandleOnOffersResponseFailure:{0}", error);
     }
 
     static void HandleOnOffersResponse()

@@ -10,6 +10,11 @@ public class csTwitter : MonoBehaviour
 		SA_Singleton<AndroidTwitterManager>.Instance.Init();
 	}
 
+	void OnDestroy()
+	{
+		SA_Singleton<AndroidTwitterManager>.Instance.OnPostingCompleteAction -= OnPostingCompleteAction;
+	}
+
 	void OnTwitterInitedAction( TWResult result )
 	{
 		if( result.IsSucceeded )
