@@ -146,7 +146,7 @@ public class csMercManager : MonoBehaviour
 	public void SetWeaponStar( int star ) { weaponStarLbl.text = new string( '*', star ); }
 	public void SetUnitCost( int cost ) { unitCostLbl.text = cost.ToString(); }
 	public void SetWeaponCost( int cost ) { weaponCostLbl.text = cost.ToString(); }
-	public void SetTraitString( string[] ttts ) { traitLbl.text = string.Join( "\n", ttts ); }
+	public void SetTraitString( string[] traits ) { traitLbl.text = string.Join( "\n", traits ); }
 
 	public void SetStat( float hp, float atk, float def, float lck, float weaponAtk, float weaponDef )
 	{

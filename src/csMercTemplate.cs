@@ -44,8 +44,8 @@ public class csMercTemplate : MonoBehaviour
 
 	public void SetTraits()
 	{
-		string ttts = csData.Inst.GetString( csWords.TRAIT + id );
-		traits = ttts == string.Empty ? new int[ 0 ] : System.Array.ConvertAll( ttts.Split( '/' ), int.Parse );
+		string traitIds = csData.Inst.GetString( csWords.TRAIT + id );
+		traits = traitIds == string.Empty ? new int[ 0 ] : System.Array.ConvertAll( traitIds.Split( '/' ), int.Parse );
 	}
 
 	public void SetCharaStat( float hp, float atk, float def, float lck )
@@ -56,7 +56,7 @@ public class csMercTemplate : MonoBehaviour
 	public void SetDisplay()
 	{
 		for( int i = 0 ; i < 4 ; ++i ) displayed[ i ] = stats[ i ];
-		foreach( int ttt in traits ) displayed[ csInfo.TraitStat( ttt ) ] *= 1f + csInfo.TraitBonus( ttt ) / 100f;
+		foreach( int trait in traits ) displayed[ csInfo.TraitStat( trait ) ] *= 1f + csInfo.TraitBonus( trait ) / 100f;
 		displayed[ 4 ] = 2f * weaponLevel * weaponStar;
 		displayed[ 5 ] = weaponLevel * weaponStar;
 	}

@@ -388,13 +388,13 @@ public class csTutorial : MonoBehaviour
 		csData.Inst.Set( csWords.LEVEL + 1, 1 );
 		// Trait id 1 to 35; appended with "/" to any traits already stored, or stored alone when
 		// none exist.
-		int newTtt = Random.Range( 1, 36 );
-		string ttts = csData.Inst.GetString( csWords.TRAIT + 1 );
-		ttts = ttts == string.Empty ? newTtt.ToString() : ttts + "/" + newTtt.ToString();
-		csData.Inst.Set( csWords.TRAIT + 1, ttts );
-		string[] ttt = ttts.Split( '/' );
-		ttt = csInfo.Inst.GetTraitString( ttt );
-		csMercManager.Inst.SetTraitString( ttt );
+		int newTrait = Random.Range( 1, 36 );
+		string traitIds = csData.Inst.GetString( csWords.TRAIT + 1 );
+		traitIds = traitIds == string.Empty ? newTrait.ToString() : traitIds + "/" + newTrait.ToString();
+		csData.Inst.Set( csWords.TRAIT + 1, traitIds );
+		string[] traits = traitIds.Split( '/' );
+		traits = csInfo.Inst.GetTraitString( traits );
+		csMercManager.Inst.SetTraitString( traits );
 		csMercManager.Inst.SetResultLabel( 0, Color.yellow, "perfect" );
 		csMercManager.Inst.SetResultLabel( 1, Color.yellow, "perfect" );
 		csMercManager.Inst.SetResultLabel( 2, Color.yellow, "perfect" );
