@@ -42,10 +42,10 @@ public class csTutorial : MonoBehaviour
 			break;
 		case 2:
 			comment.SetActive( false );
-			GameObject mercBtn = GameObject.Find( "MercBtn" );
+			GameObject btnGo = GameObject.Find( "MercBtn" );
 			// Parenting to the button and zeroing the local position puts the finger on the
 			// button, then reparenting back keeps that world position under this object.
-			finger.parent = mercBtn.transform;
+			finger.parent = btnGo.transform;
 			finger.localPosition = Vector2.zero;
 			finger.parent = transform;
 			finger.gameObject.SetActive( true );
@@ -97,8 +97,8 @@ public class csTutorial : MonoBehaviour
 			StartCoroutine( "WaitForEscape" );
 			break;
 		case 17:
-			mercBtn = GameObject.Find( "ReadyBtn" );
-			finger.parent = mercBtn.transform;
+			btnGo = GameObject.Find( "ReadyBtn" );
+			finger.parent = btnGo.transform;
 			finger.localPosition = Vector2.zero;
 			finger.parent = transform;
 			finger.gameObject.SetActive( true );
